@@ -42,27 +42,27 @@ namespace UnLockTresureHunter
                 {
                     ___assignButton.gameObject,
                     false
-                });
+                }).GetValue();
                 traverse.Method("SetActive", new object[]
                 {
                     ___levelupButton.gameObject,
                     false
-                });
+                }).GetValue();
                 traverse.Method("SetActive", new object[]
                 {
                     ___noSkillPointButton,
                     false
-                });
+                }).GetValue();
                 traverse.Method("SetActive", new object[]
                 {
                     ___maxLevelButton,
                     false
-                });
+                }).GetValue();
                 traverse.Method("SetActive", new object[]
                 {
                     ___comingSoonButton,
                     true
-                });
+                }).GetValue();
                 return;
             }
             // Order matters. No skill points is checked before max level, so a maxed skill with
@@ -73,27 +73,27 @@ namespace UnLockTresureHunter
                 {
                     ___assignButton.gameObject,
                     false
-                });
+                }).GetValue();
                 traverse.Method("SetActive", new object[]
                 {
                     ___levelupButton.gameObject,
                     false
-                });
+                }).GetValue();
                 traverse.Method("SetActive", new object[]
                 {
                     ___noSkillPointButton,
                     true
-                });
+                }).GetValue();
                 traverse.Method("SetActive", new object[]
                 {
                     ___maxLevelButton,
                     false
-                });
+                }).GetValue();
                 traverse.Method("SetActive", new object[]
                 {
                     ___comingSoonButton,
                     false
-                });
+                }).GetValue();
                 return;
             }
             if (___skill.Level >= ___skill.MaxLevel)
@@ -102,27 +102,27 @@ namespace UnLockTresureHunter
                 {
                     ___assignButton.gameObject,
                     false
-                });
+                }).GetValue();
                 traverse.Method("SetActive", new object[]
                 {
                     ___levelupButton.gameObject,
                     false
-                });
+                }).GetValue();
                 traverse.Method("SetActive", new object[]
                 {
                     ___noSkillPointButton,
                     false
-                });
+                }).GetValue();
                 traverse.Method("SetActive", new object[]
                 {
                     ___maxLevelButton,
                     true
-                });
+                }).GetValue();
                 traverse.Method("SetActive", new object[]
                 {
                     ___comingSoonButton,
                     false
-                });
+                }).GetValue();
                 return;
             }
             // More than one point is still needed for the next level, so only Assign is shown.
@@ -133,27 +133,27 @@ namespace UnLockTresureHunter
                 {
                     ___assignButton.gameObject,
                     true
-                });
+                }).GetValue();
                 traverse.Method("SetActive", new object[]
                 {
                     ___levelupButton.gameObject,
                     false
-                });
+                }).GetValue();
                 traverse.Method("SetActive", new object[]
                 {
                     ___noSkillPointButton,
                     false
-                });
+                }).GetValue();
                 traverse.Method("SetActive", new object[]
                 {
                     ___maxLevelButton,
                     false
-                });
+                }).GetValue();
                 traverse.Method("SetActive", new object[]
                 {
                     ___comingSoonButton,
                     false
-                });
+                }).GetValue();
                 return;
             }
             // Exactly one point is left, so the next spend completes the level and Level Up
@@ -164,27 +164,27 @@ namespace UnLockTresureHunter
                 {
                     ___assignButton.gameObject,
                     false
-                });
+                }).GetValue();
                 traverse.Method("SetActive", new object[]
                 {
                     ___levelupButton.gameObject,
                     true
-                });
+                }).GetValue();
                 traverse.Method("SetActive", new object[]
                 {
                     ___noSkillPointButton,
                     false
-                });
+                }).GetValue();
                 traverse.Method("SetActive", new object[]
                 {
                     ___maxLevelButton,
                     false
-                });
+                }).GetValue();
                 traverse.Method("SetActive", new object[]
                 {
                     ___comingSoonButton,
                     false
-                });
+                }).GetValue();
                 return;
             }
             // The remaining case is assigned points already meeting or exceeding the cost, which
@@ -193,27 +193,27 @@ namespace UnLockTresureHunter
             {
                 ___assignButton.gameObject,
                 true
-            });
+            }).GetValue();
             traverse.Method("SetActive", new object[]
             {
                 ___levelupButton.gameObject,
                 false
-            });
+            }).GetValue();
             traverse.Method("SetActive", new object[]
             {
                 ___noSkillPointButton,
                 false
-            });
+            }).GetValue();
             traverse.Method("SetActive", new object[]
             {
                 ___maxLevelButton,
                 false
-            });
+            }).GetValue();
             traverse.Method("SetActive", new object[]
             {
                 ___comingSoonButton,
                 false
-            });
+            }).GetValue();
         }
     }
 }

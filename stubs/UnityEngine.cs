@@ -88,9 +88,8 @@ namespace UnityEngine
 
     public static class Random
     {
-        private static readonly System.Random random = new System.Random();
-        public static float value => (float)random.NextDouble();
-        public static float Range(float minInclusive, float maxInclusive) => minInclusive + (maxInclusive - minInclusive) * (float)random.NextDouble();
+        public static float value => (float)System.Random.Shared.NextDouble();
+        public static float Range(float minInclusive, float maxInclusive) => minInclusive + (maxInclusive - minInclusive) * value;
     }
 }
 

@@ -34,7 +34,7 @@ namespace UnLockTresureHunter.Example
                 chest.transform.position = new Vector3(10f, 0f, 5f);
                 SingletonMonoBehaviour<OcDropItemMng>.Inst.Dropped.Clear();
                 chest.doComplete();
-                Console.WriteLine($"TreasureHunting level {level}: the chest drops");
+                Console.WriteLine($"TreasureHunting level {level}: the chest is {(chest.IsCompleted ? "completed" : "left open")} and drops");
                 foreach (OcDropItemActivateInfo info in SingletonMonoBehaviour<OcDropItemMng>.Inst.Dropped)
                 {
                     Console.WriteLine($"  {info.item.data.Name} [{string.Join(", ", info.item.Enchants.Select(e => e.Name))}] at {info.pos}");

@@ -30,7 +30,9 @@ namespace Oc
 
     public class OcGimmick_TreasureBoxBase : MonoBehaviour
     {
-        public virtual void doComplete() { }
+        public bool IsCompleted;
+
+        public virtual void doComplete() { IsCompleted = true; }
     }
 
     public class OcGimmick_TreasureBox : OcGimmick_TreasureBoxBase

@@ -38,6 +38,7 @@ namespace UnLockTresureHunter.Tests
             chest.transform.position = new Vector3(1f, 2f, 3f);
             chest.transform.forward = new Vector3(1f, 0f, 0f);
             List<OcDropItemActivateInfo> dropped = Open(chest, 0);
+            Assert.True(chest.IsCompleted);
             Assert.InRange(dropped.Count, 1, 4);
             Assert.All(dropped, info =>
             {

@@ -9,6 +9,8 @@ namespace UnLockTresureHunter
     [HarmonyPatch(typeof(OcUI_SkillBox), "SetIconForPv")]
     internal class SkillIcon
     {
+        private static Sprite iconSprite;
+
         private static bool Prefix(OcUI_SkillBox __instance, Sprite skillIcon, Sprite lockIcon, Image ___iconFrame, Image ___iconImage, Image ___iconLock, GameObject ___unimplementedDisplay)
         {
             // Only skill ID 1074 takes this path. Every other box falls through to the game's
@@ -17,8 +19,12 @@ namespace UnLockTresureHunter
             {
                 var iconPath = "BepInEx/plugins/Resources/pics3227.png";
 
-                // The file is read and a new texture built on every call.
-                Sprite sprite = new IconGenerator().GetSprite(iconPath, 100, 100);
+                // The file is read and the texture built once; later calls reuse the sprite.
+                if (!iconSprite)
+                {
+                    iconSprite = new IconGenerator().GetSprite(iconPath, 100, 100);
+                }
+                Sprite sprite = iconSprite;
                 __instance.pvIcon = sprite;
                 // The same sprite is used for the normal, grey and lock images, so the box looks
                 // alike whether locked or not.

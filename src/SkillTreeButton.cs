@@ -25,18 +25,18 @@ namespace UnLockTresureHunter
         {
             return false;
         }
-        private static void Postfix(OcUI_NewSkillTree __instance, OcSkill ___skill, Button ___assignButton, Button ___levelupButton, Button ___noSkillPointButton, Button ___maxLevelButton, Button ___comingSoonButton)
+        private static void Postfix(OcUI_NewSkillTree_Detail __instance, OcSkill ___skill, Button ___assignButton, Button ___levelupButton, Button ___noSkillPointButton, Button ___maxLevelButton, Button ___comingSoonButton)
         {
-            // flag means available: status 1, or forced by the list above.
-            bool flag = ___skill.SkillItem.Status == 1 || forceUnlockPassiveSkillList.Contains(___skill.SkillItem.PassiveSkillType);
+            // A skill is available at status 1, or when the list above forces it.
+            bool isAvailable = ___skill.SkillItem.Status == 1 || forceUnlockPassiveSkillList.Contains(___skill.SkillItem.PassiveSkillType);
             bool isLocked = ___skill.IsLocked;
             // Clicking needs both available and unlocked. The visibility choices below ignore
             // IsLocked.
-            ExInteractable.SetInteractable(___assignButton, flag && !isLocked);
-            ExInteractable.SetInteractable(___levelupButton, flag && !isLocked);
+            ExInteractable.SetInteractable(___assignButton, isAvailable && !isLocked);
+            ExInteractable.SetInteractable(___levelupButton, isAvailable && !isLocked);
             Traverse traverse = Traverse.Create(__instance);
             // An unavailable skill shows only the coming-soon button.
-            if (!flag)
+            if (!isAvailable)
             {
                 traverse.Method("SetActive", new object[]
                 {

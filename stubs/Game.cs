@@ -152,8 +152,6 @@ namespace Oc.Skills
         public void SetIconForPv(Sprite skillIcon, Sprite lockIcon) { pvIcon = pvIconGary = iconImage.sprite = skillIcon; iconLock.sprite = lockIcon; }
     }
 
-    public class OcUI_NewSkillTree : MonoBehaviour { }
-
     public class OcUI_NewSkillTree_Detail : MonoBehaviour
     {
         private OcSkill skill;

@@ -13,10 +13,9 @@ namespace UnLockTresureHunter
             return GetSprite(texture2D, new Rect(Vector2.zero.x, Vector2.zero.y, texture2D.width, texture2D.height), Vector2.zero);
         }
 
-        public Sprite GetSprite(Texture2D texture2D, Rect rect, Vector2 vec)
+        public Sprite GetSprite(Texture2D texture2D, Rect rect, Vector2 pivot)
         {
-            var sprite = Sprite.Create(texture2D, rect, vec);
-            return sprite;
+            return Sprite.Create(texture2D, rect, pivot);
         }
 
         private byte[] ReadPngFile(string path)

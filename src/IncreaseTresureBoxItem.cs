@@ -27,7 +27,7 @@ namespace UnLockTresureHunter
 		{
 			// The base's own doComplete finishes the chest; it is called non-virtually, as the override
 			// would lead back here.
-			AccessTools.MethodDelegate<System.Action<OcGimmick_TreasureBoxBase>>(AccessTools.Method(typeof(OcGimmick_TreasureBoxBase), "doComplete"), null, false)(__instance);
+			AccessTools.MethodDelegate<System.Action<OcGimmick_TreasureBoxBase>>(AccessTools.Method(typeof(OcGimmick_TreasureBoxBase), "doComplete"), virtualCall: false)(__instance);
 			int passiveSkillLevel = OcPlMaster.Inst.SkillCtrl.getPassiveSkillLevel(OcPlPassiveSkillType.TreasureHunting);
 			// Extra drops are rolled only when the skill has at least one level.
 			int additionalDropNum = ((passiveSkillLevel > 0) ? lotAdditionalDropItemNum(passiveSkillLevel) : 0);

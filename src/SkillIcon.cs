@@ -24,13 +24,12 @@ namespace UnLockTresureHunter
                 {
                     iconSprite = new IconGenerator().GetSprite(iconPath, 100, 100);
                 }
-                Sprite sprite = iconSprite;
-                __instance.pvIcon = sprite;
+                __instance.pvIcon = iconSprite;
                 // The same sprite is used for the normal, grey and lock images, so the box looks
                 // alike whether locked or not.
-                __instance.pvIconGary = sprite;
+                __instance.pvIconGary = iconSprite;
                 ___iconImage.sprite = __instance.pvIcon;
-                ___iconLock.sprite = sprite;
+                ___iconLock.sprite = iconSprite;
                 ___unimplementedDisplay.SetActive(false);
                 // False skips the game's method so it cannot overwrite these sprites.
                 return false;

@@ -8,6 +8,10 @@ namespace UnLockTresureHunter
 	[HarmonyPatch(typeof(OcGimmick_TreasureBox), "doComplete")]
 	internal class IncreaseTresureBoxItem
 	{
+		// The base's own doComplete finishes the chest. The delegate is built once and calls it
+		// non-virtually, as the override would lead back to the Postfix.
+		private static readonly System.Action<OcGimmick_TreasureBoxBase> baseDoComplete = AccessTools.MethodDelegate<System.Action<OcGimmick_TreasureBoxBase>>(AccessTools.Method(typeof(OcGimmick_TreasureBoxBase), "doComplete"), virtualCall: false);
+
 		/// <summary>
 		/// Returning false skips the game's own doComplete, so the Postfix below is the whole
 		/// chest-opening drop logic.
@@ -25,9 +29,7 @@ namespace UnLockTresureHunter
 		[HarmonyPatch(typeof(OcGimmick_TreasureBox), "doComplete")]
 		public static void Postfix(OcGimmick_TreasureBox __instance)
 		{
-			// The base's own doComplete finishes the chest; it is called non-virtually, as the override
-			// would lead back here.
-			AccessTools.MethodDelegate<System.Action<OcGimmick_TreasureBoxBase>>(AccessTools.Method(typeof(OcGimmick_TreasureBoxBase), "doComplete"), virtualCall: false)(__instance);
+			baseDoComplete(__instance);
 			int passiveSkillLevel = OcPlMaster.Inst.SkillCtrl.getPassiveSkillLevel(OcPlPassiveSkillType.TreasureHunting);
 			// Extra drops are rolled only when the skill has at least one level.
 			int additionalDropNum = ((passiveSkillLevel > 0) ? lotAdditionalDropItemNum(passiveSkillLevel) : 0);
